@@ -1,0 +1,8 @@
+using System.Web.Http;
+
+namespace JFApi.Controllers
+{
+    public class JFBaseController : ApiController
+    {
+    }
+}

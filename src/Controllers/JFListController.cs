@@ -1,0 +1,22 @@
+using System.Web.Http;
+
+using JFModel.List;
+
+namespace JFApi.Controllers
+{
+    public class JFListController : JFBaseController
+    {
+        [HttpPost]
+        public bool GenerateXML([FromBody] pages data)
+        {
+            return true;
+        }
+
+        [HttpGet]
+        public IHttpActionResult GetModel(string filePath)
+        {
+            return Ok("");
+        }
+
+    }
+}

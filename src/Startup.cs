@@ -1,0 +1,8 @@
+using Owin;
+
+namespace JFApi {
+    public class Startup {
+        public void Configuration(IAppBuilder app) {
+        }
+    }
+}
