@@ -1,0 +1,1 @@
+<%@ Application Inherits="JFApi.WebApiApplication" Language="C#" %>
