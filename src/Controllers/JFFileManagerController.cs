@@ -4,6 +4,7 @@ using System.Web.Http;
 using System.Text;
 using System.IO;
 using System.Collections.Generic;
+using System.Configuration;
 
 namespace JFApi.Controllers
 {
@@ -12,7 +13,7 @@ namespace JFApi.Controllers
         [HttpGet]
         public void DownloadFilex(string server)
         {
-            Uri uri = new Uri("ftp://ftp.dealer.example");
+            Uri uri = new Uri(ConfigurationManager.AppSettings["FTPServer"]);
             FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(uri);
             ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
             ftpRequest.Credentials = new NetworkCredential("FTP_USERNAME", "FTP_PASSWORD");
@@ -28,7 +29,7 @@ namespace JFApi.Controllers
             if (server != null && !IsFolderName(server)) {
                 return BadRequest();
             }
-            string sUri = "ftp://ftp.dealer.example/" + server;
+            string sUri = ConfigurationManager.AppSettings["FTPServer"] + "/" + server;
             if (fileType.Equals("img"))  {
                 sUri += "/images/List/";
             } else if (fileType.Equals("xml")) {
