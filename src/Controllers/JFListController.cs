@@ -9,13 +9,14 @@ namespace JFApi.Controllers
         [HttpPost]
         public bool GenerateXML([FromBody] pages data)
         {
+            WriteXML(data, "List.xml");
             return true;
         }
 
         [HttpGet]
         public IHttpActionResult GetModel(string filePath)
         {
-            return Ok("");
+            return Ok(ReadXML<pages>(filePath));
         }
 
     }

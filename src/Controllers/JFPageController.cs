@@ -9,13 +9,14 @@ namespace JFApi.Controllers
         [HttpPost]
         public bool GenerateXML([FromBody] pages data)
         {
+            WriteXML(data, data.page.pagetitle + ".xml");
             return true;
         }
 
         [HttpGet]
         public IHttpActionResult GetModel(string pageName)
         {
-            return Ok("");
+            return Ok(ReadXML<pages>(pageName + ".xml"));
         }
 
     }
