@@ -10,25 +10,20 @@ namespace JFApi.Controllers
     {
         protected static string XMLPath(string fileName)
         {
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["XMLFolder"]);
-            Directory.CreateDirectory(folder);
-            return Path.Combine(folder, fileName);
+            var folder = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["XMLFolder"]));
+            return Path.Combine(folder.FullName, fileName);
         }
 
         protected static void WriteXML<T>(T data, string fileName)
         {
             using (var stream = File.Create(XMLPath(fileName)))
-            {
                 new XmlSerializer(typeof(T)).Serialize(stream, data);
-            }
         }
 
         protected static T ReadXML<T>(string fileName)
         {
             using (var stream = File.OpenRead(XMLPath(fileName)))
-            {
                 return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
-            }
         }
     }
 }
