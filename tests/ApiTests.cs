@@ -42,6 +42,7 @@ namespace JFApi.Tests
     public class ApiTests : IClassFixture<FtpServer>
     {
         static readonly HttpClient client = Client();
+
         static HttpClient Client()
         {
             var config = new HttpConfiguration();
