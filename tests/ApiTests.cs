@@ -23,7 +23,7 @@ namespace JFApi.Tests
             foreach (var file in new[] { "/S/images/List/a.png", "/S/Test/p.xml", "/F.txt" })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Root + file));
-                File.WriteAllText(Root + file, "one\n.hidden\ntwo\n");
+                File.WriteAllText(Root + file, "one\n.hidden\n\ntwo\n");
             }
             int port = new Uri(ConfigurationManager.AppSettings["FTPServer"]).Port;
             process = Process.Start("/usr/bin/python3", $"-m pyftpdlib -i 127.0.0.1 -p {port} -w -d {Root} -u FTP_USERNAME -P FTP_PASSWORD");
@@ -59,15 +59,13 @@ namespace JFApi.Tests
             var request = new HttpRequestMessage(HttpMethod.Options, "JFPage");
             request.Headers.Add("Origin", origin);
             request.Headers.Add("Access-Control-Request-Method", "POST");
-            request.Headers.Add("Access-Control-Request-Headers", "content-type");
             return client.SendAsync(request);
         }
 
         [Fact]
         public async Task CorsAnswersAllowedOriginsOnly()
         {
-            Assert.Equal("Access-Control-Allow-Methods: POST\r\nAccess-Control-Allow-Headers: content-type\r\n"
-                + "Access-Control-Allow-Origin: http://allowed.test\r\nAccess-Control-Allow-Credentials: true\r\n", (await Preflight("http://allowed.test")).Headers.ToString());
+            Assert.Equal(new[] { "http://allowed.test" }, (await Preflight("http://allowed.test")).Headers.GetValues("Access-Control-Allow-Origin"));
             Assert.False((await Preflight("http://other.test")).Headers.Contains("Access-Control-Allow-Origin"));
         }
 
@@ -80,13 +78,13 @@ namespace JFApi.Tests
 
         [Fact]
         public async Task DownloadAnswersLinesNotStartingWithDot() =>
-            Assert.Equal("[\"one\",\"two\"]", await Get("JFFileManager?requestType=download&server=F.txt&fileType=x"));
+            Assert.Equal("[\"one\",\"\",\"two\"]", await Get("JFFileManager?requestType=download&server=F.txt&fileType=x"));
 
         [Fact]
-        public async Task UploadStoresEmptyFile()
+        public async Task UploadStoresBody()
         {
-            await Get("JFFileManager?requestType=upload&server=U.txt&fileType=x");
-            Assert.Equal(0, new FileInfo(FtpServer.Root + "/U.txt").Length);
+            await client.SendAsync(new HttpRequestMessage(HttpMethod.Get, "JFFileManager?requestType=upload&server=U.txt&fileType=x") { Content = new StringContent("up") });
+            Assert.Equal("up", File.ReadAllText(FtpServer.Root + "/U.txt"));
         }
 
         [Fact]

@@ -46,13 +46,15 @@ namespace JFApi.Controllers
                 ftpRequest.Method = WebRequestMethods.Ftp.DownloadFile;
             } else if (requestType.Contains("upload")) {
                 ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
+                using (var stream = ftpRequest.GetRequestStream())
+                    Request.Content.ReadAsStreamAsync().Result.CopyTo(stream);
             }
             FtpWebResponse ftpResponse = ftpRequest.GetResponse() as FtpWebResponse;
 
             var reader = new StreamReader(ftpResponse.GetResponseStream());
             List<string> lineList = new List<string>();
             string line = reader.ReadLine();
-            while (!string.IsNullOrEmpty(line))
+            while (line != null)
             {
                 if(!line.StartsWith("."))
                 {lineList.Add(line); }
