@@ -40,7 +40,7 @@ namespace JFApi.Attributes
                     //.NET doesn't support string[] AppSettings so we use comma
                     foreach (var origin in appSetting.Split(','))
                     {
-                        _policy.Origins.Add(origin);
+                        _policy.Origins.Add(origin.Trim());
                     }
                 }
             }
