@@ -19,7 +19,7 @@ namespace JFApi.Controllers
             ftpRequest.Credentials = new NetworkCredential("FTP_USERNAME", "FTP_PASSWORD");
             FtpWebResponse ftpResponse = ftpRequest.GetResponse() as FtpWebResponse;
             StreamReader reader = new StreamReader(ftpResponse.GetResponseStream(), Encoding.ASCII);
-            String content = reader.ReadToEnd();
+            reader.ReadToEnd();
             ftpResponse.Close();
         }
 
